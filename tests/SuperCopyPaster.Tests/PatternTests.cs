@@ -121,6 +121,33 @@ namespace SuperCopyPaster.Tests
         }
 
         [Fact]
+        public void ResetAllRestoresAndSavesTheDefaults()
+        {
+            SuperPasteController controller = TestFiles.NewController();
+            controller.AddPattern(TestFiles.UserPattern("Greet", "Hello", PatternType.None));
+            controller.UserTreeNode.Nodes[0].Nodes.Add(controller.getLeafNode("Greet"));
+            controller.State = "Greet";
+
+            controller.ResetAll();
+            Assert.Null(controller.State);
+            Assert.True(controller.PatternNameValidate("Greet"));
+            Assert.Single(controller.UserTreeNode.Nodes);
+            Assert.Empty(controller.UserTreeNode.Nodes[0].Nodes);
+            Assert.Equal(new[] { "GetSetPattern", "SingletonPattern" }, Sorted(controller.ShortCutFunctionList));
+
+            SuperPasteController reloaded = new SuperPasteController();
+            Assert.True(reloaded.PatternNameValidate("Greet"));
+            Assert.Equal(new[] { "GetSetPattern", "SingletonPattern" }, Sorted(reloaded.ShortCutFunctionList));
+        }
+
+        private static string[] Sorted(ArrayList list)
+        {
+            string[] names = (string[])list.ToArray(typeof(string));
+            Array.Sort(names);
+            return names;
+        }
+
+        [Fact]
         public void ASleepTimeOutOfRangeIsResetAndRewritten()
         {
             TestFiles.NewController();

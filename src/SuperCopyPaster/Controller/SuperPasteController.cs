@@ -528,6 +528,13 @@ namespace SuperCopyPaster.Controller
         }
         public void ResetAll()
         {
+            // The same defaults as the constructor's fallback.
+            this.InitSystemModel(this.userModelHash);
+            this.InitUserTreeNode(this.userTreeNode);
+            this.SetDefaultShortCutList(userModelHash);
+            this.InitShortCutList(shortCutFunctionList, userModelHash);
+            FileProcessor.Instance.XMLModelExport(userModelHash, userTreeNode, this.dataPath);
+            this.state = null;
         }
         #endregion
 
