@@ -121,6 +121,15 @@ namespace SuperCopyPaster
                 this.SetState(e.Node.Text);
         }
 
+        /// <summary>
+        /// AfterSelect does not fire for the node a tree already selects, so a click picks too.
+        /// </summary>
+        private void TreeView_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (e.Node.ImageIndex == 2)
+                this.SetState(e.Node.Text);
+        }
+
         private void ShortCutButton_MouseClick(object sender, MouseEventArgs e)
         {
             StatusButton button = (StatusButton)sender;
@@ -136,7 +145,8 @@ namespace SuperCopyPaster
                 if (!this.IsNameFree(name))
                     return;
                 PatternModel model = PatternConfigView.ShowMeForCreate(name);
-                if (model == null)
+                // Closed without 确认: the model comes back with no Pattern.
+                if (model == null || model.Pattern == null)
                     return;
                 if (model.IsShortCut && this.IsShortCutMenuFull())
                     model.IsShortCut = false;
@@ -421,6 +431,7 @@ namespace SuperCopyPaster
             this.treeView_System.Size = new System.Drawing.Size(200, 293);
             this.treeView_System.TabIndex = 2;
             this.treeView_System.AfterSelect += new TreeViewEventHandler(this.TreeView_AfterSelect);
+            this.treeView_System.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.TreeView_NodeMouseClick);
             // 
             // treeView_User
             // 
@@ -431,6 +442,7 @@ namespace SuperCopyPaster
             this.treeView_User.Size = new System.Drawing.Size(424, 293);
             this.treeView_User.TabIndex = 3;
             this.treeView_User.AfterSelect += new TreeViewEventHandler(this.TreeView_AfterSelect);
+            this.treeView_User.NodeMouseClick += new TreeNodeMouseClickEventHandler(this.TreeView_NodeMouseClick);
             // 
             // openFileDialog1
             // 
