@@ -170,9 +170,10 @@ namespace SuperCopyPaster
         private void Submit_Click(object sender, EventArgs e)
         {
             this.isSubmit = true;
-            // DecimalPlaces is 0 by default, so the decimal's text parses as a whole number.
-            Models.ConfigModel.Instance.SleepTime = int.Parse(this.numericUpDown_SleepTime.Value.ToString());
-            Models.ConfigModel.Instance.ShortCutLength = int.Parse(this.numericUpDown_ShortCutLength.Value.ToString());
+            // A typed fraction stays in Value though DecimalPlaces 0 shows it rounded, so it is
+            // rounded the same way here.
+            Models.ConfigModel.Instance.SleepTime = (int)Math.Round(this.numericUpDown_SleepTime.Value, MidpointRounding.AwayFromZero);
+            Models.ConfigModel.Instance.ShortCutLength = (int)Math.Round(this.numericUpDown_ShortCutLength.Value, MidpointRounding.AwayFromZero);
             this.Dispose();
         }
     }

@@ -145,8 +145,7 @@ namespace SuperCopyPaster
                 if (!this.IsNameFree(name))
                     return;
                 PatternModel model = PatternConfigView.ShowMeForCreate(name);
-                // Closed without 确认: the model comes back with no Pattern.
-                if (model == null || model.Pattern == null)
+                if (model == null)
                     return;
                 if (model.IsShortCut && this.IsShortCutMenuFull())
                     model.IsShortCut = false;

@@ -28,10 +28,11 @@ namespace SuperCopyPaster
         private OpenFileDialog openFileDialog1;
         private RadioButton radioButton_All2One;
         /// <summary>
-        /// Holds the edited copy that the ShowMe methods return. Cancel sets it to null, so callers
-        /// read null as "nothing changed".
+        /// Holds the edited copy that the ShowMe methods return. Unless Submit closed the form they
+        /// return null, so callers read null as "nothing changed".
         /// </summary>
         PatternModel model=null;//储存更改后的模型，是本View的返回值。
+        bool isSubmit = false;
         private IContainer components = null;
 
         /// <summary>
@@ -69,8 +70,8 @@ namespace SuperCopyPaster
                             String filename = configView.openFileDialog1.FileName;
                             if (filename != "")
                             {
-                                StreamReader sr = new StreamReader(filename);
-                                fileContent = sr.ReadToEnd();
+                                using (StreamReader sr = new StreamReader(filename))
+                                    fileContent = sr.ReadToEnd();
                             }
                             else
                                 return null;
@@ -96,10 +97,10 @@ namespace SuperCopyPaster
             configView.txBx_PatternName.ReadOnly = true;
             configView.model = new PatternModel();
             configView.model.PatternName = name;
-            // This blocks until Submit or Cancel disposes the form. The value returned is whatever
-            // those handlers left in model.
+            // This blocks until the form closes. Only Submit's model comes back; any other close
+            // returns null.
             configView.ShowDialog();
-            return configView.model;
+            return configView.isSubmit ? configView.model : null;
         }
 
         /// <summary>
@@ -121,7 +122,7 @@ namespace SuperCopyPaster
             configView.model.PatternType = model.PatternType;
             configView.SetView(model);
             configView.ShowDialog();
-            return configView.model;
+            return configView.isSubmit ? configView.model : null;
         }
 
         /// <summary>
@@ -184,6 +185,7 @@ namespace SuperCopyPaster
                     model.PatternType = PatternType.AllToOne;
                 else
                     model.PatternType = PatternType.None;
+                this.isSubmit = true;
                 // Disposing closes the modal form and lets the pending ShowDialog call return.
                 this.Dispose();
             }

@@ -148,7 +148,7 @@ namespace SuperCopyPaster.Tests
         }
 
         [Fact]
-        public void ASleepTimeOutOfRangeIsResetAndRewritten()
+        public void AnOutOfRangeSettingIsResetAndRewritten()
         {
             TestFiles.NewController();
             ConfigModel.Instance.SleepTime = 61;
@@ -157,6 +157,12 @@ namespace SuperCopyPaster.Tests
             new SuperPasteController();
             Assert.Equal(5, ConfigModel.Instance.SleepTime);
             Assert.Contains("<SleepTime>5</SleepTime>", File.ReadAllText(TestFiles.Dir + "/config.xml"));
+
+            HotKeyModel.Instance.HotChar = 20;
+            FileProcessor.Instance.XMLConfigExport(ConfigModel.Instance, HotKeyModel.Instance, TestFiles.Dir + @"\config.xml");
+            new SuperPasteController();
+            Assert.Equal(81, HotKeyModel.Instance.HotChar);
+            Assert.Contains("<HotChar>81</HotChar>", File.ReadAllText(TestFiles.Dir + "/config.xml"));
         }
     }
 }

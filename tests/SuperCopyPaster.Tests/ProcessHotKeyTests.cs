@@ -44,6 +44,9 @@ namespace SuperCopyPaster.Tests
         [InlineData(PatternType.OneToOne, "@VAR = @var;\r\nend @VAR", "a\r\nb", "a = b;\r\nend  ")]
         [InlineData(PatternType.OneToAll, "@VAR;@VAR", "x y", "x;x")]
         [InlineData(PatternType.AllToOne, "[@VAR]", "a b", "[a b]")]
+        [InlineData(PatternType.AllToOne, "[@VAR]", "$0 a", "[$0 a]")]
+        [InlineData(PatternType.OneToOne, "@VAR; @VAR", "$0 $$", "$0; $$")]
+        [InlineData(PatternType.OneToAll, "@VAR;@VAR", "\t", " ; ")]
         public void UserPatternsFillTheirPlaceholders(PatternType type, string pattern, string input, string expected)
         {
             SuperPasteController controller = TestFiles.NewController();

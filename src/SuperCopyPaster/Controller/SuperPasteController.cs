@@ -310,7 +310,10 @@ namespace SuperCopyPaster.Controller
             // 48–57 and 65–90, the ASCII codes of '0'–'9' and 'A'–'Z'.
             int c = int.Parse(keymodel.HotChar.ToString());
             if (c < 48 || c > 90 || (c > 57 && c < 65))
+            {
+                keymodel.HotChar = (byte)'Q';
                 throw new Exception("HotKey Error!");
+            }
 
         }
         #endregion
@@ -369,14 +372,15 @@ namespace SuperCopyPaster.Controller
                 return input;
             else
             {
-                // Any exception from the system path, including Enum.Parse failing on a user
-                // pattern name, falls through to the user path.
+                // Enum.Parse failing on a user pattern name falls through to the user path; an
+                // exception from a system function is passed on.
                 try
                 {
                     return this.ProcessSystemFunction(input);
                 }
                 catch
                 {
+                    if ((userModelHash[state.ToUpper()] as PatternModel).IsSystemFunction) throw;
                     return this.ProcessUserFunction(input);
                 }
             }
@@ -568,6 +572,7 @@ namespace SuperCopyPaster.Controller
             }
             
             bool yestoAll = false;
+            bool notoAll = false;
             // Replacement is remove-then-add because Hashtable.Add throws on an existing key.
             foreach (PatternModel pt in duplist)
             {
@@ -576,7 +581,7 @@ namespace SuperCopyPaster.Controller
                     userModelHash.Remove(pt.PatternName.ToUpper());
                     userModelHash.Add(pt.PatternName.ToUpper(), pt);
                 }
-                else
+                else if (!notoAll)
                 {
                     // Cancel stops at this item: overrides already accepted stay, and no new
                     // patterns are added.
@@ -594,6 +599,7 @@ namespace SuperCopyPaster.Controller
                         case Zenbenex.Forms.Dialogs.AdvMessageBoxResult.No:
                             break;
                         case Zenbenex.Forms.Dialogs.AdvMessageBoxResult.NoToAll:
+                            notoAll = true;
                             break;
                         case Zenbenex.Forms.Dialogs.AdvMessageBoxResult.Cancel:
                             return false;

@@ -42,64 +42,70 @@ namespace SuperCopyPaster.FilesIO
             // With no resolver, external DTDs and entities are not fetched while reading.
             reader.XmlResolver = null;
 
-            while (reader.Read())
+            try
             {
-                XmlNodeType nType = reader.NodeType;
-                if (nType == XmlNodeType.Element)
+                while (reader.Read())
                 {
-                    // Every element name must be listed here, or the switch throws. The tree's
-                    // Nodes, Name and NodeType elements never reach this switch, because
-                    // BuildTreeNodeModel reads them itself.
-                    switch (reader.Name)
+                    XmlNodeType nType = reader.NodeType;
+                    if (nType == XmlNodeType.Element)
                     {
-                        case "UserTreeNode":
-                            BuildTreeNodeModel(_userTreeNode, reader);
-                            break;
-                        case "SuperPaster":
-                            break;
-                        case "PatternModelHash":
-                            break;
-                        case "PatternModel":
-                            pattern = new PatternModel();
-                            break;
-                        case "PatternName":
-                            // This moves to the element's text. For an empty element, Value is
-                            // empty and the Parse calls below throw FormatException.
-                            reader.Read();
-                            pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
-                            // Keys are the upper-cased name, so names differing only in case
-                            // collide and Hashtable.Add throws ArgumentException. The model is
-                            // stored as soon as its name is read. Fields read after that still
-                            // reach it, because the table holds this same instance.
-                            _userModelHash.Add(pattern.PatternName.ToUpper(), pattern);
-                            break;
-                        case "IsShortCut":
-                            reader.Read();
-                            pattern.IsShortCut = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "IsSystemFunction":
-                            reader.Read();
-                            pattern.IsSystemFunction = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value, ""));
-                            break;
-                        case "Pattern":
-                            reader.Read();
-                            // Kept verbatim, because pattern text spans several lines.
-                            pattern.Pattern = (reader.Value);
-                            break;
-                        case "Configtype":
-                            reader.Read();
-                            // The text must match a PatternType member name exactly, as written by
-                            // ToString on export.
-                            pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
-                            break;
-                        default:
-                            // An unknown element aborts the import. Entries added before it stay
-                            // in the table.
-                            throw new Exception("Reading Error, Abort!");
+                        // Every element name must be listed here, or the switch throws. The tree's
+                        // Nodes, Name and NodeType elements never reach this switch, because
+                        // BuildTreeNodeModel reads them itself.
+                        switch (reader.Name)
+                        {
+                            case "UserTreeNode":
+                                BuildTreeNodeModel(_userTreeNode, reader);
+                                break;
+                            case "SuperPaster":
+                                break;
+                            case "PatternModelHash":
+                                break;
+                            case "PatternModel":
+                                pattern = new PatternModel();
+                                break;
+                            case "PatternName":
+                                // This moves to the element's text. For an empty element, Value is
+                                // empty and the Parse calls below throw FormatException.
+                                reader.Read();
+                                pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
+                                // Keys are the upper-cased name, so names differing only in case
+                                // collide and Hashtable.Add throws ArgumentException. The model is
+                                // stored as soon as its name is read. Fields read after that still
+                                // reach it, because the table holds this same instance.
+                                _userModelHash.Add(pattern.PatternName.ToUpper(), pattern);
+                                break;
+                            case "IsShortCut":
+                                reader.Read();
+                                pattern.IsShortCut = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "IsSystemFunction":
+                                reader.Read();
+                                pattern.IsSystemFunction = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value, ""));
+                                break;
+                            case "Pattern":
+                                reader.Read();
+                                // Kept verbatim, because pattern text spans several lines.
+                                pattern.Pattern = (reader.Value);
+                                break;
+                            case "Configtype":
+                                reader.Read();
+                                // The text must match a PatternType member name exactly, as written by
+                                // ToString on export.
+                                pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
+                                break;
+                            default:
+                                // An unknown element aborts the import. Entries added before it stay
+                                // in the table.
+                                throw new Exception("Reading Error, Abort!");
+                        }
                     }
                 }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>
@@ -332,50 +338,56 @@ namespace SuperCopyPaster.FilesIO
             XmlTextReader reader = new XmlTextReader(path);
             reader.XmlResolver = null;
 
-            while (reader.Read())
+            try
             {
-                XmlNodeType nType = reader.NodeType;
-                if (nType == XmlNodeType.Element)
+                while (reader.Read())
                 {
-                    switch (reader.Name)
+                    XmlNodeType nType = reader.NodeType;
+                    if (nType == XmlNodeType.Element)
                     {
-                        case "Config":
-                            break;
-                        case "SleepTime":
-                            reader.Read();
-                            model.SleepTime = Int32.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "ShortCutNumber":
-                            reader.Read();
-                            // The element name differs from the property name and must match the
-                            // one XMLConfigExport writes.
-                            model.ShortCutLength = Int32.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "IsControl":
-                            reader.Read();
-                            keymodel.IsControl = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "IsShift":
-                            reader.Read();
-                            keymodel.IsShift = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "IsAlt":
-                            reader.Read();
-                            keymodel.IsAlt = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        case "HotChar":
-                            reader.Read();
-                            // Must be 0 to 255, or Byte.Parse throws OverflowException.
-                            keymodel.HotChar = Byte.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
-                            break;
-                        default:
-                            // Any element besides these aborts the import. Fields already assigned
-                            // keep their new values.
-                            throw new Exception("Reading Error, Abort!");
+                        switch (reader.Name)
+                        {
+                            case "Config":
+                                break;
+                            case "SleepTime":
+                                reader.Read();
+                                model.SleepTime = Int32.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "ShortCutNumber":
+                                reader.Read();
+                                // The element name differs from the property name and must match the
+                                // one XMLConfigExport writes.
+                                model.ShortCutLength = Int32.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "IsControl":
+                                reader.Read();
+                                keymodel.IsControl = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "IsShift":
+                                reader.Read();
+                                keymodel.IsShift = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "IsAlt":
+                                reader.Read();
+                                keymodel.IsAlt = Boolean.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            case "HotChar":
+                                reader.Read();
+                                // Must be 0 to 255, or Byte.Parse throws OverflowException.
+                                keymodel.HotChar = Byte.Parse(RegexCenter.EnterBlankRegex.Replace(reader.Value,""));
+                                break;
+                            default:
+                                // Any element besides these aborts the import. Fields already assigned
+                                // keep their new values.
+                                throw new Exception("Reading Error, Abort!");
+                        }
                     }
                 }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>
@@ -416,43 +428,49 @@ namespace SuperCopyPaster.FilesIO
             PatternModel pattern = new PatternModel();
             XmlTextReader reader = new XmlTextReader(path);
             reader.XmlResolver = null;
-            while (reader.Read())
+            try
             {
-                XmlNodeType nType = reader.NodeType;
-                if (nType == XmlNodeType.Element)
+                while (reader.Read())
                 {
-                    switch (reader.Name)
+                    XmlNodeType nType = reader.NodeType;
+                    if (nType == XmlNodeType.Element)
                     {
-                        case "SuperPaster":
-                        case "IsShortCut":
-                        case "IsSystemFunction":
-                            break;
-                        case "PatternModelHash":
-                            break;
-                        case "PatternModel":
-                            pattern = new PatternModel();
-                            break;
-                        case "PatternName":
-                            reader.Read();
-                            pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
-                            // A name already in the table, in any letter case, makes Add throw
-                            // ArgumentException.
-                            _userModelHash.Add(pattern.PatternName.ToUpper(), pattern);
-                            break;
-                        case "Pattern":
-                            reader.Read();
-                            pattern.Pattern = (reader.Value);
-                            break;
-                        case "Configtype":
-                            reader.Read();
-                            pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
-                            break;
-                        default:
-                            throw new Exception("Reading Error, Abort!");
+                        switch (reader.Name)
+                        {
+                            case "SuperPaster":
+                            case "IsShortCut":
+                            case "IsSystemFunction":
+                                break;
+                            case "PatternModelHash":
+                                break;
+                            case "PatternModel":
+                                pattern = new PatternModel();
+                                break;
+                            case "PatternName":
+                                reader.Read();
+                                pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
+                                // A name already in the table, in any letter case, makes Add throw
+                                // ArgumentException.
+                                _userModelHash.Add(pattern.PatternName.ToUpper(), pattern);
+                                break;
+                            case "Pattern":
+                                reader.Read();
+                                pattern.Pattern = (reader.Value);
+                                break;
+                            case "Configtype":
+                                reader.Read();
+                                pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
+                                break;
+                            default:
+                                throw new Exception("Reading Error, Abort!");
+                        }
                     }
                 }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>

@@ -31,8 +31,8 @@ namespace SuperCopyPaster.Controller.subFunction
         public String AllToOneResult(String input, String pattern)
         {
             // Every placeholder receives the whole input. For example, "[@VAR]" with input "a b"
-            // gives "[a b]".
-            return Regex.Replace(pattern, VARIABLE, input, RegexOptions.IgnoreCase);
+            // gives "[a b]". "$" is doubled so the input is kept verbatim.
+            return Regex.Replace(pattern, VARIABLE, input.Replace("$", "$$"), RegexOptions.IgnoreCase);
         }
 
         /// <summary>
@@ -47,9 +47,10 @@ namespace SuperCopyPaster.Controller.subFunction
 
             BreakAllByBlank(input, inputQueue);
 
-            // Only the first item is used, and it fills every placeholder. If there are no items,
-            // Dequeue throws InvalidOperationException.
-            return Regex.Replace(pattern, VARIABLE, inputQueue.Dequeue().ToString(), RegexOptions.IgnoreCase);
+            // Only the first item is used, and it fills every placeholder. With no items, such as
+            // input of tabs only, each placeholder becomes a single space, as in OneToOneResult.
+            String item = inputQueue.Count == 0 ? " " : inputQueue.Dequeue().ToString();
+            return Regex.Replace(pattern, VARIABLE, item.Replace("$", "$$"), RegexOptions.IgnoreCase);
         }
 
         /// <summary>
@@ -94,7 +95,7 @@ namespace SuperCopyPaster.Controller.subFunction
                     {
                         // A token holding two placeholders, such as "@VAR-@VAR", uses one item for
                         // both.
-                        outputStringBuilder.Append(Regex.Replace(cur, VARIABLE, inputQueue.Dequeue().ToString(), RegexOptions.IgnoreCase));
+                        outputStringBuilder.Append(Regex.Replace(cur, VARIABLE, inputQueue.Dequeue().ToString().Replace("$", "$$"), RegexOptions.IgnoreCase));
                         
                         //但如果不是最后一组的化，要添加空格
                         if (j < patternTypeArrayList.Count - 1)
