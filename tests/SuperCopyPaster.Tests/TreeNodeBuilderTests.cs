@@ -87,10 +87,11 @@ namespace SuperCopyPaster.Tests
         [Fact]
         public void NodeModifiedMakesTheTablesMatchTheList()
         {
-            TreeNode root = Folder("db", Folder("sales", new TreeNode("keep"), new TreeNode("drop")), Folder("hr", new TreeNode("gone")));
-            new TreeNodeBuilder().NodeModified(root, new ArrayList { "keep", "new" });
+            // The list holds upper-case names, as the hashtable keys do.
+            TreeNode root = Folder("db", Folder("sales", new TreeNode("Keep"), new TreeNode("drop")), Folder("hr", new TreeNode("gone")));
+            new TreeNodeBuilder().NodeModified(root, new ArrayList { "KEEP", "NEW" });
 
-            Assert.Equal("db(sales(keep),new)", Shape(root));
+            Assert.Equal("db(sales(Keep),NEW)", Shape(root));
             Assert.Equal("Table", root.Nodes[1].Name);
         }
 

@@ -251,14 +251,14 @@ namespace Zenbenex.Datas
 			else
 			{
 				//如果不包含在list裡面加進Remove list
-				if (!myList.Contains(myNode.Text))
+				if (!myList.Contains(str))
 				{
 					removeNodeList.Add(myNode);
 				}
 				else
 				{
 					//真有table
-					additionNodeNameList.Remove(myNode.Text);
+					additionNodeNameList.Remove(str);
 				}
 
 			}

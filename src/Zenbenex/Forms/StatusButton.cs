@@ -15,8 +15,15 @@ namespace Zenbenex.Forms
 
         public StatusButton()
         {
-            // The colour is captured once here and restored whenever the button is deselected.
+            // The colour is captured here and whenever it changes while the button is not
+            // selected, and restored whenever the button is deselected.
             deActivateColor = this.BackColor;
+        }
+        protected override void OnBackColorChanged(System.EventArgs e)
+        {
+            if (!selected)
+                deActivateColor = this.BackColor;
+            base.OnBackColorChanged(e);
         }
         protected override void OnMouseClick(MouseEventArgs e)
         {
