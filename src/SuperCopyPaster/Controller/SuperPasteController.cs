@@ -59,7 +59,7 @@ namespace SuperCopyPaster.Controller
         }
         #endregion
 
-        #region PrivateMethoed
+        #region Private Method
         /// <summary>
         /// Both files sit beside the executable, not in a per-user folder.
         /// </summary>
@@ -128,19 +128,19 @@ namespace SuperCopyPaster.Controller
             node.Nodes.Clear();
             // Leaf texts are the enum names; ValidateModel upper-cases them to match the hash
             // keys.
-            TreeNode testf = this.getFolderNode("TestDriven");
-            node.Nodes.Add(testf);
-            testf.Nodes.Add(this.getLeafNode(SystemFunction.DemoTreeView.ToString()));
-            testf.Nodes.Add(this.getLeafNode(SystemFunction.DemoTable.ToString()));
+            TreeNode testDrivenFolder = this.getFolderNode("TestDriven");
+            node.Nodes.Add(testDrivenFolder);
+            testDrivenFolder.Nodes.Add(this.getLeafNode(SystemFunction.DemoTreeView.ToString()));
+            testDrivenFolder.Nodes.Add(this.getLeafNode(SystemFunction.DemoTable.ToString()));
 
-            TreeNode DpF = this.getFolderNode("DesignPattern");
-            node.Nodes.Add(DpF);
-            DpF.Nodes.Add(this.getLeafNode(SystemFunction.SingletonPattern.ToString()));
+            TreeNode designPatternFolder = this.getFolderNode("DesignPattern");
+            node.Nodes.Add(designPatternFolder);
+            designPatternFolder.Nodes.Add(this.getLeafNode(SystemFunction.SingletonPattern.ToString()));
 
-            TreeNode tkF = this.getFolderNode("ToolKits");
-            node.Nodes.Add(tkF);
-            tkF.Nodes.Add(this.getLeafNode(SystemFunction.GetSetPattern.ToString()));
-            tkF.Nodes.Add(this.getLeafNode(SystemFunction.HeaderUppercase.ToString()));
+            TreeNode toolKitsFolder = this.getFolderNode("ToolKits");
+            node.Nodes.Add(toolKitsFolder);
+            toolKitsFolder.Nodes.Add(this.getLeafNode(SystemFunction.GetSetPattern.ToString()));
+            toolKitsFolder.Nodes.Add(this.getLeafNode(SystemFunction.HeaderUppercase.ToString()));
         }
         private void InitUserTreeNode(TreeNode node)
         {
@@ -318,7 +318,7 @@ namespace SuperCopyPaster.Controller
         }
         #endregion
 
-        #region BasicMehod
+        #region Basic Method
         /// <summary>
         /// System models carry only a name and the flag; their output comes from the creator
         /// classes.
@@ -553,7 +553,7 @@ namespace SuperCopyPaster.Controller
             // 获取导入文件 并且验证
             Hashtable importhash = new Hashtable();
             FileProcessor.Instance.FileImport(importhash, path);
-            this.ImportVaidate(importhash);
+            this.ImportValidate(importhash);
 
 
             ArrayList duplist = new ArrayList();
@@ -631,7 +631,7 @@ namespace SuperCopyPaster.Controller
         /// Runs before any change, so a failure leaves user data untouched. Names of existing
         /// system functions and blank patterns are refused.
         /// </summary>
-        private void ImportVaidate(Hashtable importhash)
+        private void ImportValidate(Hashtable importhash)
         {
             foreach (PatternModel p in importhash.Values)
             {

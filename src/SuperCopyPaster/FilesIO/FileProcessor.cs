@@ -112,12 +112,12 @@ namespace SuperCopyPaster.FilesIO
         /// 将文件中的内容创建出一个TreeNode的结构，（除了存储肖像）
         /// </summary>
         /// <param name="_userTreeNode"></param>
-        /// <param name="Xmlw"></param>
-        private void BuildTreeNodeModel(TreeNode _userTreeNode, XmlTextReader Xmlw)
+        /// <param name="reader"></param>
+        private void BuildTreeNodeModel(TreeNode _userTreeNode, XmlTextReader reader)
         {
             // At the top level, readTreeNodes reads to the end of the document. The tree must
             // therefore come after PatternModelHash, and anything after UserTreeNode is skipped.
-            readTreeNodes(_userTreeNode, Xmlw);
+            readTreeNodes(_userTreeNode, reader);
             //访问userTreeNode
             _userTreeNode.Nodes[0].ImageIndex = 0;
             // The first top-level node gets image 0 in place of its folder or item image. If no

@@ -116,7 +116,7 @@ namespace Zenbenex.Datas
 		}
 
 		#endregion
-		#region Remove IteriationF
+		#region Remove Iteration
 		//移除空的資料夾
 		public void RemoveEmptyFolder(TreeNode myNode)
 		{
@@ -209,17 +209,17 @@ namespace Zenbenex.Datas
 		}
 		#endregion
 		#region NORModify
-		public void NodeModified(TreeNode myMode, ArrayList myList)
+		public void NodeModified(TreeNode myNode, ArrayList myList)
 		{
 			//選定根目錄用不著
-			if (myMode.Nodes.Count == 0)
+			if (myNode.Nodes.Count == 0)
 				return;
 
 			//這裡用clone的方式是為了暫存一份資料，防止和removeNodeList裡面的衝突
 			additionNodeNameList = (ArrayList)myList.Clone();
 			removeNodeList.Clear();
 			//Delete Iteration
-			ModifiedDeleteIteration(myMode, myList);
+			ModifiedDeleteIteration(myNode, myList);
 
 			//add New Node
 			TreeNode _tn;
@@ -230,12 +230,12 @@ namespace Zenbenex.Datas
 				_tn.Name = "Table";
 				_tn.ImageIndex = 2;
 				_tn.SelectedImageIndex = 2;
-				myMode.Nodes.Add(_tn);
+				myNode.Nodes.Add(_tn);
 			}
 			//Clean Useless TreeView
 			foreach (TreeNode _tns in removeNodeList)
 				_tns.Remove();
-			RemoveEmptyFolder(myMode);
+			RemoveEmptyFolder(myNode);
 		}
 
 		//myNode將做modified的父node,myList跟hashtable的design是一樣的
