@@ -214,7 +214,7 @@ namespace SuperCopyPaster.Controller
                     {
                         // Enum.Parse with no ignoreCase argument is case-sensitive, so the stored
                         // name must match the enum member exactly.
-                        SystemFunction sysFunc = (SystemFunction)Enum.Parse(typeof(SystemFunction), model.PatternName);
+                        Enum.Parse(typeof(SystemFunction), model.PatternName);
                     }
                     catch
                     {
@@ -306,9 +306,8 @@ namespace SuperCopyPaster.Controller
                 keymodel.IsAlt = false;
                 throw new Exception("HotKey Error!");
             }
-            // HotChar's string form must parse as an integer or this throws. The range allows
-            // 48–57 and 65–90, the ASCII codes of '0'–'9' and 'A'–'Z'.
-            int c = int.Parse(keymodel.HotChar.ToString());
+            // The range allows 48–57 and 65–90, the ASCII codes of '0'–'9' and 'A'–'Z'.
+            int c = keymodel.HotChar;
             if (c < 48 || c > 90 || (c > 57 && c < 65))
             {
                 keymodel.HotChar = (byte)'Q';

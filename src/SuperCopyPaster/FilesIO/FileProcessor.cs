@@ -46,8 +46,7 @@ namespace SuperCopyPaster.FilesIO
             {
                 while (reader.Read())
                 {
-                    XmlNodeType nType = reader.NodeType;
-                    if (nType == XmlNodeType.Element)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         // Every element name must be listed here, or the switch throws. The tree's
                         // Nodes, Name and NodeType elements never reach this switch, because
@@ -68,7 +67,7 @@ namespace SuperCopyPaster.FilesIO
                                 // This moves to the element's text. For an empty element, Value is
                                 // empty and the Parse calls below throw FormatException.
                                 reader.Read();
-                                pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
+                                pattern.PatternName = RegexCenter.EnterRegex.Replace(reader.Value, "");
                                 // Keys are the upper-cased name, so names differing only in case
                                 // collide and Hashtable.Add throws ArgumentException. The model is
                                 // stored as soon as its name is read. Fields read after that still
@@ -86,13 +85,13 @@ namespace SuperCopyPaster.FilesIO
                             case "Pattern":
                                 reader.Read();
                                 // Kept verbatim, because pattern text spans several lines.
-                                pattern.Pattern = (reader.Value);
+                                pattern.Pattern = reader.Value;
                                 break;
                             case "Configtype":
                                 reader.Read();
                                 // The text must match a PatternType member name exactly, as written by
                                 // ToString on export.
-                                pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
+                                pattern.PatternType = (PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, ""));
                                 break;
                             default:
                                 // An unknown element aborts the import. Entries added before it stay
@@ -135,7 +134,6 @@ namespace SuperCopyPaster.FilesIO
         {
             TreeNode newNode;
             bool endRoot = false;
-            endRoot = false;
             // Each call adds one Nodes element per pass, then recurses for its children. A nested
             // call returns at its own node's end tag.
             while (!endRoot)
@@ -342,8 +340,7 @@ namespace SuperCopyPaster.FilesIO
             {
                 while (reader.Read())
                 {
-                    XmlNodeType nType = reader.NodeType;
-                    if (nType == XmlNodeType.Element)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (reader.Name)
                         {
@@ -432,8 +429,7 @@ namespace SuperCopyPaster.FilesIO
             {
                 while (reader.Read())
                 {
-                    XmlNodeType nType = reader.NodeType;
-                    if (nType == XmlNodeType.Element)
+                    if (reader.NodeType == XmlNodeType.Element)
                     {
                         switch (reader.Name)
                         {
@@ -448,18 +444,18 @@ namespace SuperCopyPaster.FilesIO
                                 break;
                             case "PatternName":
                                 reader.Read();
-                                pattern.PatternName = (RegexCenter.EnterRegex.Replace(reader.Value, ""));
+                                pattern.PatternName = RegexCenter.EnterRegex.Replace(reader.Value, "");
                                 // A name already in the table, in any letter case, makes Add throw
                                 // ArgumentException.
                                 _userModelHash.Add(pattern.PatternName.ToUpper(), pattern);
                                 break;
                             case "Pattern":
                                 reader.Read();
-                                pattern.Pattern = (reader.Value);
+                                pattern.Pattern = reader.Value;
                                 break;
                             case "Configtype":
                                 reader.Read();
-                                pattern.PatternType = ((PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, "")));
+                                pattern.PatternType = (PatternType)Enum.Parse(typeof(PatternType), RegexCenter.EnterBlankRegex.Replace(reader.Value, ""));
                                 break;
                             default:
                                 throw new Exception("Reading Error, Abort!");

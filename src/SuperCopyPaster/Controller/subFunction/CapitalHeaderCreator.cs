@@ -40,7 +40,7 @@ namespace SuperCopyPaster.Controller.subFunction
             foreach (String str in lines)
             {
                 ArrayList words = new ArrayList();
-                BreakLineByBlank((String)str.Clone(), words);
+                BreakLineByBlank(str, words);
                 foreach (String word in words)
                 {
                     // A single null word discards all the output built so far.

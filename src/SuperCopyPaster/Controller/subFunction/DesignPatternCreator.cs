@@ -36,7 +36,7 @@ namespace SuperCopyPaster.Controller.subFunction {
 			foreach ( String oneLine in arrayOfInput) {
 				//遍历一行里面的每一个词
 				System.Collections.ArrayList al = new System.Collections.ArrayList();
-				this.BreakLineByBlank( (String)oneLine.Clone(), al );
+				this.BreakLineByBlank( oneLine, al );
 						
 
 				//如果此行无数据
