@@ -184,7 +184,7 @@ namespace SuperCopyPaster.Controller
         /// </summary>
         private void ValidateModel(Hashtable _userModelHash, TreeNode _userTreeNode)
         {
-            // 跌倒的时候处理所有的节点 
+            // 迭代的时候处理所有的节点 
             ArrayList userFolderList = new ArrayList();
             ArrayList userLeafList = new ArrayList();
 
@@ -457,7 +457,7 @@ namespace SuperCopyPaster.Controller
                     return input;
             }
         }
-        // model懆应方法
+        // model对应方法
         public void AddPattern(PatternModel patternModel)
         {
             // Names differing only in case collide because keys are upper-cased.
@@ -485,7 +485,7 @@ namespace SuperCopyPaster.Controller
         {
             FileProcessor.Instance.XMLConfigExport(ConfigModel.Instance, HotKeyModel.Instance, configPath);
         }
-        // shortcut懆应方法
+        // shortcut对应方法
         public bool IsShortCut(string state)
         {
             state = state.ToUpper();

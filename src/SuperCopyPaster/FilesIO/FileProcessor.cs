@@ -108,7 +108,7 @@ namespace SuperCopyPaster.FilesIO
         }
 
         /// <summary>
-        /// 将文件中的内容创建出一个TreeNode的结构，（除了存储肖像）
+        /// 将文件中的内容创建出一个TreeNode的结构，（除了存储图像）
         /// </summary>
         /// <param name="_userTreeNode"></param>
         /// <param name="reader"></param>
